@@ -4,12 +4,7 @@ namespace ApprovalSequentialEdition {
 	using System.ComponentModel.Design;
 	using System.Linq;
 	using System.Workflow.Activities;
-	using System.Workflow.Activities.Rules;
 	using System.Workflow.ComponentModel;
-	using System.Workflow.ComponentModel.Compiler;
-	using System.Workflow.ComponentModel.Serialization;
-	using System.Workflow.ComponentModel.Activities;
-	using System.Workflow.ComponentModel.Conditions;
 	using System.Workflow.Runtime;
 	using Microsoft.SharePoint.Workflow;
 	using Microsoft.Office.Workflow.Utility;
