@@ -475,7 +475,7 @@ namespace ApprovalSequentialEdition {
 		// 
 		this.Activities.Add(this.onWorkflowActivated);
 		this.Activities.Add(this.while3);
-		this.Name = "Workflow1"	;
+		this.Name = "Workflow1";
 		this.CanModifyActivities = false;
 
 	}
