@@ -43,7 +43,7 @@ namespace ApprovalSequentialEdition {
 			else if (host.Completed)
 				Console.WriteLine("workflow completed");
 			else
-					foreach (SPWorkflowTask task in host.OpenTasks) {
+				foreach (SPWorkflowTask task in host.OpenTasks) {
 					Hashtable extended = task.Properties.ExtendedProperties;
 					Console.WriteLine("task {0} for {1}: {2} | beforeComments: {3} | afterComments: {4}", task.Properties.TaskType,
 						task.Properties.AssignedTo, task.Properties.Title, Escape(extended["beforeComments"]), Escape(extended["afterComments"]));
